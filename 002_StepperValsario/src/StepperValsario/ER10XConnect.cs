@@ -27,7 +27,7 @@ namespace StepperValsario
         {
             ER10XEventData eventData = new ER10XEventData ();
             // The status call fills every other field through out parameters, so the field values
-            // are whatever the call wrote, even when EventDataError is not ER10X_OK; callers
+            // are whatever the call wrote, even when EventDataError is not ER10X_ERR_OK; callers
             // should check the error first.
             eventData.EventDataError= ErxStepper.getSystemStatus(out eventData.istunedSet,
                 out eventData.calibratorLenghtMm,
@@ -61,7 +61,7 @@ namespace StepperValsario
 			                                                   out maxStep);
 			// On any error the result is 0, so callers cannot tell a failed read from a device
 			// whose highest reachable step is 0.
-			if (error != ER10XError.ER10X_OK) {
+			if (error != ER10XError.ER10X_ERR_OK) {
 				return 0;
 			}
 			return maxStep;

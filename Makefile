@@ -1,0 +1,17 @@
+# Builds the device stand-in and both parts, runs the tests, or starts StepperValsario on the stand-in.
+STUB := stubs/libER10XConnect.so
+export LD_LIBRARY_PATH := $(CURDIR)/stubs:$(LD_LIBRARY_PATH)
+
+.PHONY: build test run
+
+$(STUB): stubs/ER10XConnect.c
+	gcc -shared -fPIC -O2 -o $@ $<
+
+build: $(STUB)
+	dotnet build -nologo -v q 002_StepperValsario/src/StepperValsario.csproj
+
+test: $(STUB)
+	dotnet test tests/StepperValsario.Tests.csproj
+
+run: build
+	mono 002_StepperValsario/src/bin/Debug/net48/StepperValsario.exe $(ARGS)
