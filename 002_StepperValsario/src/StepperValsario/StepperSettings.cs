@@ -34,20 +34,20 @@ namespace StepperValsario
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                return false;
             }
             finally
             {
                 if (writer != null)
                     writer.Close();
             }
-            // Returns true even when saving failed; the error is only shown in a message box.
             return true;
         }
 
         /// <summary>
-        /// Copies every field except position, which stays zeroed in the returned struct.
+        /// Copies every field, with the eight positions into the fixed position buffer.
         /// </summary>
-        public CAV_USAGE To_Cav_USAGE()
+        public unsafe CAV_USAGE To_Cav_USAGE()
         {
             CAV_USAGE cav_usage = new CAV_USAGE();
 
@@ -63,6 +63,8 @@ namespace StepperValsario
             cav_usage.wd = cav.wd;
             cav_usage.mp = cav.mp;
             cav_usage.mp_trans = cav.mp_trans;
+            for (int i = 0; i < 8; i++)
+                cav_usage.position[i] = position[i];
 
             return cav_usage;
         }
