@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.InteropServices;
 using ER10XConnectNET;
 using StepperValsario;
 using Xunit;
@@ -61,6 +62,14 @@ namespace StepperValsario.Tests
             stepper.disconnect();
             Assert.Equal(ER10XError.ER10X_ERR_NO_CONNECTION, stepper.GetEr10xEventData().EventDataError);
             stepper.close();
+        }
+
+        [Fact]
+        public void EventMarshalsPackedIntoSixtyFiveBytes()
+        {
+            Assert.Equal(65, Marshal.SizeOf(typeof(ER10XEvent)));
+            Assert.Equal(4, (int)Marshal.OffsetOf(typeof(ER10XEvent), "timestamp"));
+            Assert.Equal(12, (int)Marshal.OffsetOf(typeof(ER10XEvent), "payload"));
         }
 
         [Fact]

@@ -8,7 +8,7 @@ namespace ER10XConnectNET {
     /// Event is packed to be communicated using the NativeInterop class.
     /// </summary>
     [Serializable]
-    [StructLayout(Sequential, Size = 65)]
+    [StructLayout(Sequential, Pack = 1, Size = 65)]
     public struct ER10XEvent {
         /// <summary>
         /// The order of fields sets the marshalled layout; reordering them changes where the native
