@@ -8,10 +8,10 @@ $(STUB): stubs/ER10XConnect.c
 	gcc -shared -fPIC -O2 -o $@ $<
 
 build: $(STUB)
-	dotnet build -nologo -v q 002_StepperValsario/src/StepperValsario.csproj
+	dotnet build -nologo -v q StepperValsario/StepperValsario.csproj
 
 test: $(STUB)
 	dotnet test tests/StepperValsario.Tests.csproj
 
 run: build
-	mono 002_StepperValsario/src/bin/Debug/net48/StepperValsario.exe $(ARGS)
+	mono StepperValsario/bin/Debug/net48/StepperValsario.exe $(ARGS)
