@@ -42,8 +42,8 @@ namespace ER10XConnectNET
             return ER10XInterface.er10x_get_num_attached();
         }
 
-        public ER10XError getCalibratorBounds(out double lowerMm, out double upperMm, out double lowerIn, out double upperIn,
-                                              out double lowerCc, out double upperCc, out int maxStep)
+        public ER10XError getCalibratorBounds(out double lowerMm, out double lowerIn, out double lowerCc, out double upperMm,
+                                              out double upperIn, out double upperCc, out int maxStep)
         {
             lowerMm = upperMm = lowerIn = upperIn = lowerCc = upperCc = 0;
             UInt16 steps = 0;

@@ -5,7 +5,7 @@ namespace ER10XConnectNET {
     using static System.Runtime.InteropServices.UnmanagedType;
 
     /// <summary>
-    /// Event is packed to be communicated using the NativeInterop class.
+    /// Event is packed to be communicated using the ER10XInterface class.
     /// </summary>
     [Serializable]
     [StructLayout(Sequential, Pack = 1, Size = 65)]
